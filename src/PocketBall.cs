@@ -51,6 +51,7 @@ public class PocketBall : MonoBehaviour
                     case TouchPhase.Began:
                         directionChosen = false;
                         startPos = touch.position;
+                        timeTouch = 0;
                         inTimeTouch = true;
                         break;
                     case TouchPhase.Moved:
