@@ -206,14 +206,24 @@ public class Scene
         Touch(new Vector2(start.x + dx, start.y + dy), TouchPhase.Ended);
     }
 
-    // A UI button that calls a public ManagerGame method; an egg or special button that is not
-    // interactable does nothing.
+    // A UI button that calls a public ManagerGame method. An egg or special button works only
+    // while interactable, and a button on a panel only while the panel is shown.
     void Click(string method, string arg)
     {
         MethodInfo m = typeof(ManagerGame).GetMethod(method);
         object[] args = m.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        Button button = method == "OpenPanelEggs" ? mg.buttonsEggs[(int)args[0]] : method == "OpenInfoSpecials" ? mg.buttonsSpecials[(int)args[0]] : null;
-        if (button == null || button.interactable) m.Invoke(mg, args);
+        int n = args.Length > 0 && args[0] is int i ? i : 0;
+        bool pressable = method switch
+        {
+            "OpenPanelEggs" => mg.buttonsEggs[n].interactable,
+            "OpenInfoSpecials" => mg.buttonsSpecials[n].interactable,
+            "YesPanelEggs" or "ClosePanelEggs" => mg.panelEggs.activeSelf,
+            "ClosePanelEndIncubator" => mg.panelEndIncubator.activeSelf,
+            "CloseInfo" => mg.panelInfo[n].activeSelf,
+            "CloseInfoSpecials" => mg.panelInfoSpecials[n].activeSelf,
+            _ => true
+        };
+        if (pressable) m.Invoke(mg, args);
         Engine.Frame();
     }
 
