@@ -196,13 +196,13 @@ public class Scene
         Input.touches = new Touch[0];
     }
 
-    // Touches the ball, drags over the given seconds and lets go.
+    // Touches the ball, drags over the given seconds and lets go; with no drag it is held still.
     void Swipe(float dx, float dy, float seconds)
     {
         Vector2 start = Screen(mg.pokeball);
         int frames = (int)MathF.Round(seconds / Time.deltaTime);
         Touch(start, TouchPhase.Began);
-        for (int i = 1; i <= frames; i++) Touch(new Vector2(start.x + dx * i / frames, start.y + dy * i / frames), TouchPhase.Moved);
+        for (int i = 1; i <= frames; i++) Touch(new Vector2(start.x + dx * i / frames, start.y + dy * i / frames), dx == 0 && dy == 0 ? TouchPhase.Stationary : TouchPhase.Moved);
         Touch(new Vector2(start.x + dx, start.y + dy), TouchPhase.Ended);
     }
 
