@@ -561,7 +561,7 @@ public class ManagerGame : MonoBehaviour
         var rotateToCameraY = Quaternion.LookRotation(targetRotation);
         go.transform.eulerAngles = new Vector3(go.transform.eulerAngles.x, 180 + rotateToCameraY.eulerAngles.y, go.transform.eulerAngles.z);
         go.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-        numberEnemy = Random.Range(0, (dinos.Length-1));
+        numberEnemy = Random.Range(0, dinos.Length);
         go.GetComponent<MeshRenderer>().material.mainTexture = dinos[numberEnemy].texture;
         timeCount = true;
 
@@ -669,7 +669,7 @@ public class ManagerGame : MonoBehaviour
         inGame.GetComponent<AudioSource>().Play();
         inHelp = helpOn;
 
-        inCatched = false;
+        inCatched = !inHelp && !inMenu;
     }
 
     //Cierra todos los menus - Abre Menu
@@ -798,7 +798,7 @@ public class ManagerGame : MonoBehaviour
     {
         inGame.GetComponent<AudioSource>().Play();
         // An egg whose sprite equals the finished sprite opens the result panel and is locked.
-        // Otherwise it can be incubated only if an incubator is free.
+        // Otherwise it can be incubated only if an incubator is free and it is not in one already.
         if (buttonsEggs[n].GetComponent<Image>().sprite == incubatorControl.end[n])
         {
             imagePanelEndEgg.GetComponent<Image>().sprite = buttonsEggs[n].GetComponent<Image>().sprite;
@@ -807,7 +807,7 @@ public class ManagerGame : MonoBehaviour
             buttonsEggs[n].interactable = false;
 
         }
-        else if (totalIncubator >= 1)
+        else if (totalIncubator >= 1 && incubatorImage[n].activeSelf == false)
         {
             eggsSelected = n;
             imagePanelEggs.GetComponent<Image>().sprite = buttonsEggs[eggsSelected].image.sprite;

@@ -51,6 +51,7 @@ public class PocketBall : MonoBehaviour
                     case TouchPhase.Began:
                         directionChosen = false;
                         startPos = touch.position;
+                        direction = Vector2.zero;
                         timeTouch = 0;
                         inTimeTouch = true;
                         break;
@@ -114,6 +115,7 @@ public class PocketBall : MonoBehaviour
             rb.useGravity = false;
             rb.isKinematic = true;
             rotateNow = false;
+            barra = false;
             // The ball returns to hand while any remain; at zero it is hidden and the offer for
             // more balls is shown.
             if(managerGame.pokeballCount > 0)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -20,6 +21,8 @@ public class CatchingRoundTests
     public void TheSearchShowsThreeMessagesThenTheMonster()
     {
         Scene s = Play.Start();
+        // Help opened and closed on the way does not silence the monster.
+        Play.Run(s, "click Help true", "click Help false");
         float third = s.mg.changeMsj;
         Assert.Equal("Searching Monsters...", s.mg.consola.text);
         s.Run("wait " + third * 1.5f);
@@ -31,6 +34,8 @@ public class CatchingRoundTests
         Assert.Equal("Add it to your collection!", s.mg.consola.text);
         Assert.True(s.mg.go.GetComponent<AudioSource>().isPlaying);
         s.Run("wait 10");
+        // Every monster in the list can be placed, the last one too.
+        Assert.Contains(s.mg.dinos[^1].texture, Enumerable.Range(0, 40).Select(i => { s.mg.posiciono(); return s.mg.go.GetComponent<MeshRenderer>().material.mainTexture; }));
         Assert.True(float.Parse(PlayerPrefs.GetString("TimeInGame")) >= 10);
     }
 
@@ -68,6 +73,10 @@ public class CatchingRoundTests
         s.Run("space");
         Assert.False(s.mg.pokeball.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(10, s.mg.pokeballCount);
+
+        // After the Jump throw lands, a swipe throws the ball where it is swiped and catches.
+        Play.Run(s, "wait 12", "look go", "tap go", "swipe 0 250 0.3", "wait 3.5");
+        Assert.NotEqual("", PlayerPrefs.GetString("DinosUnlocked"));
     }
 
     [Fact]
@@ -99,6 +108,9 @@ public class CatchingRoundTests
         Play.Run(s, "swipe 0 600 0.3", "wait 4");
         Assert.True(s.mg.pokeball.activeSelf);
         Assert.True((s.mg.pokeball.transform.position - s.objects["PokeballPos"].transform.position).magnitude < 0.01f);
+        // Holding the ball still does not throw it again with the last swipe's direction.
+        s.Run("swipe 0 0 0.3");
+        Assert.Equal(1, s.mg.pokeballCount);
         Play.Run(s, "swipe 0 600 0.3", "wait 4");
         Assert.False(s.mg.pokeball.activeSelf);
         Assert.True(s.mg.morePocketBall.enabled);

@@ -44,10 +44,14 @@ public class GiftAndIncubatorTests
     }
 
     [Fact]
-    public void WithNoFreeIncubatorTheEggPanelDoesNotOpen()
+    public void TheEggPanelDoesNotOpenWithNoFreeIncubatorOrForAnEggAlreadyIn()
     {
         Scene s = Incubated();
         s.Run("click OpenPanelEggs 1");
+        Assert.False(s.mg.panelEggs.activeSelf);
+
+        s = Play.Start("Check=a", "PocketBall=10", "TotalIncubator=2", "TimeInGame=0", "Eggs=,0,1");
+        Play.Run(s, "click Eggs true", "click OpenPanelEggs 0", "click YesPanelEggs", "click OpenPanelEggs 0");
         Assert.False(s.mg.panelEggs.activeSelf);
     }
 
