@@ -56,7 +56,7 @@ public class ManagerGame : MonoBehaviour
     public Text morePocketBall;
 
     //Click 
-    bool moving;
+    bool hit;
     string[] listDinos;
     string[] listSpecials;
     string[] listEggs;
@@ -334,8 +334,8 @@ public class ManagerGame : MonoBehaviour
             {
                 Ray raycast = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                 RaycastHit raycastHit = new RaycastHit();
-                moving = Physics.Raycast(raycast, out raycastHit);
-                if (moving == true)
+                hit = Physics.Raycast(raycast, out raycastHit);
+                if (hit == true)
                 {
 
                     if (colliderGo == raycastHit.transform.gameObject && pokeballCount > 0)
@@ -360,8 +360,8 @@ public class ManagerGame : MonoBehaviour
             {
                 Ray raycast = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                 RaycastHit raycastHit = new RaycastHit();
-                moving = Physics.Raycast(raycast, out raycastHit);
-                if (moving == true)
+                hit = Physics.Raycast(raycast, out raycastHit);
+                if (hit == true)
                 {
 
                     if (pokeball == raycastHit.transform.gameObject)
